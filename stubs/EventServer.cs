@@ -3,6 +3,7 @@
 // providers advise, unadvise and release them through the runtime's own COM interop.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
@@ -48,9 +49,10 @@ namespace ComServerStub
         /// </summary>
         public void Fire(Type sourceInterface, string method, object value)
         {
+            MethodInfo sourceMethod = sourceInterface.GetMethod(method);
             foreach (object sink in new List<object>(points[sourceInterface.GUID].Sinks.Values))
             {
-                sourceInterface.GetMethod(method).Invoke(sink, new[] { value });
+                sourceMethod.Invoke(sink, new[] { value });
             }
         }
 

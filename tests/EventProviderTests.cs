@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using ComServerStub;
-using EntServiceAppLib;
 using Xunit;
 
 namespace EntServiceAppLib.Tests
@@ -25,8 +24,9 @@ namespace EntServiceAppLib.Tests
             return (T)provider;
         }
 
-        // Releases every connection point here, not on Mono's finalizer thread, which can deadlock
-        // calling the stand-in's managed Release under Mono's COM interop lock.
+        // Releases every connection point here rather than on Mono's finalizer thread: a connection
+        // point left to it was seen to hang the run, the stand-in's managed Release being called
+        // under Mono's COM interop lock.
         public void Dispose()
         {
             providers.ForEach(provider => provider.Dispose());
@@ -113,8 +113,6 @@ namespace EntServiceAppLib.Tests
             events.OnData += a => log.Add("data " + a);
             events.OnStatus += a => log.Add("status " + a);
             Assert.Equal(2, server.SinkCount(typeof(_IRealTimeSessionEvents)));
-            var f = events.GetType().GetField("m_ConnectionPoint", BindingFlags.Instance|BindingFlags.NonPublic).GetValue(events);
-            System.IO.File.WriteAllText("/tmp/dbg.txt", f.GetType().FullName + " refs=" + server.References(typeof(_IRealTimeSessionEvents)));
             Assert.NotEqual(0, server.References(typeof(_IRealTimeSessionEvents)));
             ((IDisposable)events).Dispose();
             server.Fire(typeof(_IRealTimeSessionEvents), "OnStatus", 1);
