@@ -1,6 +1,44 @@
 using System;
+using System.Collections;
+using System.Runtime.InteropServices.ComTypes;
 namespace EntServiceAppLib
 {
+
+    /// <summary>
+    /// The finalizer logic that each provider's Finalize runs on its own fields.
+    /// </summary>
+    internal static class EventProviderRelease
+    {
+        /// <summary>
+        /// Under the provider's lock, the same one add and remove take, unadvises every sink still in
+        /// the list and releases the connection point where one is held, then nulls both so that the
+        /// next add runs Init again. As finalizer logic it lets no exception out.
+        /// </summary>
+        internal static void Unhook(object provider, ref IConnectionPoint connectionPoint, ref ArrayList sinkHelpers, Func<object, int> cookieOf)
+        {
+            System.Threading.Monitor.Enter(provider);
+            try
+            {
+                if ((connectionPoint != null))
+                {
+                    foreach (object helper in sinkHelpers)
+                    {
+                        connectionPoint.Unadvise(cookieOf(helper));
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
+                    connectionPoint = null;
+                    sinkHelpers = null;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(provider);
+            }
+        }
+    }
 
     internal sealed partial class _IBasicServiceControlEvents_EventProvider
     {
@@ -29,32 +67,11 @@ namespace EntServiceAppLib
         }
 
         /// <summary>
-        /// Called by Dispose. Under the same lock as add and remove, it unadvises every sink still in
-        /// the list and releases the connection point. As finalizer logic it lets no exception out.
+        /// Called by Dispose: unadvises every sink still in the list and releases the connection point.
         /// </summary>
         public void Finalize()
         {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((m_ConnectionPoint != null))
-                {
-                    foreach (_IBasicServiceControlEvents_SinkHelper helper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
+            EventProviderRelease.Unhook(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers, helper => ((_IBasicServiceControlEvents_SinkHelper)helper).m_dwCookie);
         }
     }
 
@@ -79,32 +96,11 @@ namespace EntServiceAppLib
         }
 
         /// <summary>
-        /// Called by Dispose. Under the same lock as add and remove, it unadvises every sink still in
-        /// the list and releases the connection point. As finalizer logic it lets no exception out.
+        /// Called by Dispose: unadvises every sink still in the list and releases the connection point.
         /// </summary>
         public void Finalize()
         {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((m_ConnectionPoint != null))
-                {
-                    foreach (_IRedlinesCollectionEvents_SinkHelper helper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
+            EventProviderRelease.Unhook(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers, helper => ((_IRedlinesCollectionEvents_SinkHelper)helper).m_dwCookie);
         }
     }
 
@@ -123,64 +119,22 @@ namespace EntServiceAppLib
         }
 
         /// <summary>
-        /// Called by Dispose. Under the same lock as add and remove, it unadvises every sink still in
-        /// the list and releases the connection point. As finalizer logic it lets no exception out.
+        /// Called by Dispose: unadvises every sink still in the list and releases the connection point.
         /// </summary>
         public void Finalize()
         {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((m_ConnectionPoint != null))
-                {
-                    foreach (_IRealTimeSessionEvents_SinkHelper helper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
+            EventProviderRelease.Unhook(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers, helper => ((_IRealTimeSessionEvents_SinkHelper)helper).m_dwCookie);
         }
     }
 
     internal sealed partial class _IRedlineEvents_EventProvider
     {
         /// <summary>
-        /// Called by Dispose. Under the same lock as add and remove, it unadvises every sink still in
-        /// the list and releases the connection point. As finalizer logic it lets no exception out.
+        /// Called by Dispose: unadvises every sink still in the list and releases the connection point.
         /// </summary>
         public void Finalize()
         {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((m_ConnectionPoint != null))
-                {
-                    foreach (_IRedlineEvents_SinkHelper helper in m_aEventSinkHelpers)
-                    {
-                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                    }
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
+            EventProviderRelease.Unhook(this, ref m_ConnectionPoint, ref m_aEventSinkHelpers, helper => ((_IRedlineEvents_SinkHelper)helper).m_dwCookie);
         }
     }
 }
