@@ -10,7 +10,7 @@ namespace EntServiceAppLib
     [ComImport]
     [Guid("9B0EAE7F-9130-42B9-AA66-78D439966F4F")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IBasicServiceControlEvents
     {
         void OnOnlineChanged(bool a);
@@ -22,7 +22,7 @@ namespace EntServiceAppLib
     [ComImport]
     [Guid("EDE4B6EA-2CDC-46B7-AD14-59B7A3468BD8")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IRedlinesCollectionEvents
     {
         void OnRedlineAdded(object a);
@@ -33,7 +33,7 @@ namespace EntServiceAppLib
     [ComImport]
     [Guid("1F31FC93-E09A-49F8-AC79-53C05B6175DB")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IRealTimeSessionEvents
     {
         void OnData(object a);
@@ -43,7 +43,7 @@ namespace EntServiceAppLib
     [ComImport]
     [Guid("73D103CC-089B-4E29-9735-6FA75C918049")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IRedlineEvents
     {
     }
@@ -64,7 +64,7 @@ namespace EntServiceAppLib
     // .NET runtime creates when a caller adds a handler to a COM object's event interface.
 
     [ComEventInterface(typeof(_IBasicServiceControlEvents), typeof(_IBasicServiceControlEvents_EventProvider))]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public interface _IBasicServiceControlEvents_Event
     {
@@ -75,7 +75,7 @@ namespace EntServiceAppLib
     }
 
     [ComEventInterface(typeof(_IRedlinesCollectionEvents), typeof(_IRedlinesCollectionEvents_EventProvider))]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public interface _IRedlinesCollectionEvents_Event
     {
@@ -85,7 +85,7 @@ namespace EntServiceAppLib
     }
 
     [ComEventInterface(typeof(_IRealTimeSessionEvents), typeof(_IRealTimeSessionEvents_EventProvider))]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public interface _IRealTimeSessionEvents_Event
     {
@@ -94,7 +94,7 @@ namespace EntServiceAppLib
     }
 
     [ComEventInterface(typeof(_IRedlineEvents), typeof(_IRedlineEvents_EventProvider))]
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public interface _IRedlineEvents_Event
     {

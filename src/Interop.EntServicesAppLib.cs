@@ -10,7 +10,7 @@ namespace EntServiceAppLib
     /// Sink object handed to the connection point. Each subscription gets its own instance, so only
     /// one of the delegate fields below is set and the others stay null.
     /// </summary>
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public sealed class _IBasicServiceControlEvents_SinkHelper : _IBasicServiceControlEvents
     {
@@ -452,7 +452,7 @@ namespace EntServiceAppLib
     /// Sink for the markup collection events. Each subscription gets its own instance, with only
     /// one delegate field set.
     /// </summary>
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public sealed class _IRedlinesCollectionEvents_SinkHelper : _IRedlinesCollectionEvents
     {
@@ -788,7 +788,7 @@ namespace EntServiceAppLib
     /// <summary>
     /// Sink for real-time session data and status. There is one instance per subscription.
     /// </summary>
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public sealed class _IRealTimeSessionEvents_SinkHelper : _IRealTimeSessionEvents
     {
@@ -1049,7 +1049,7 @@ namespace EntServiceAppLib
     /// <summary>
     /// This sink has no event members, so it carries only a cookie.
     /// </summary>
-    [TypeLibType(((short)(TypeLibTypeFlags.FHidden)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public sealed class _IRedlineEvents_SinkHelper : _IRedlineEvents
     {
