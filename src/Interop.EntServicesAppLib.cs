@@ -164,11 +164,9 @@ namespace EntServiceAppLib
                 }
                 _IBasicServiceControlEvents_SinkHelper helper = new _IBasicServiceControlEvents_SinkHelper();
 
-                int cookie = 0;
                 // The sink is advised before its delegate is set. An event fired in between
                 // reaches a sink with a null delegate and is ignored.
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnOnlineChangedDelegate = eventSink;
 
                 // The sink is added to the list only after Advise has returned a cookie. If Advise
@@ -244,9 +242,7 @@ namespace EntServiceAppLib
                 }
                 _IBasicServiceControlEvents_SinkHelper helper = new _IBasicServiceControlEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnNewRTSessionDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -309,9 +305,7 @@ namespace EntServiceAppLib
                 }
                 _IBasicServiceControlEvents_SinkHelper helper = new _IBasicServiceControlEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnConnectedToProjectDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -372,9 +366,7 @@ namespace EntServiceAppLib
                 }
                 _IBasicServiceControlEvents_SinkHelper helper = new _IBasicServiceControlEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnDisconnectedFromProjectDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -573,11 +565,9 @@ namespace EntServiceAppLib
                 }
                 _IRedlinesCollectionEvents_SinkHelper helper = new _IRedlinesCollectionEvents_SinkHelper();
 
-                int cookie = 0;
                 // The delegate is assigned after Advise. An event arriving in between is dropped
                 // by the sink's null check.
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnRedlineAddedDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -644,9 +634,7 @@ namespace EntServiceAppLib
                 }
                 _IRedlinesCollectionEvents_SinkHelper helper = new _IRedlinesCollectionEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnRedlineRemovedDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -707,9 +695,7 @@ namespace EntServiceAppLib
                 }
                 _IRedlinesCollectionEvents_SinkHelper helper = new _IRedlinesCollectionEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnRedlineChangedDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -892,11 +878,9 @@ namespace EntServiceAppLib
                 }
                 _IRealTimeSessionEvents_SinkHelper helper = new _IRealTimeSessionEvents_SinkHelper();
 
-                int cookie = 0;
                 // The delegate is set after Advise. Data arriving in between is ignored by the
                 // sink.
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnDataDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
@@ -963,9 +947,7 @@ namespace EntServiceAppLib
                 }
                 _IRealTimeSessionEvents_SinkHelper helper = new _IRealTimeSessionEvents_SinkHelper();
 
-                int cookie = 0;
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnStatusDelegate = eventSink;
 
                 m_aEventSinkHelpers.Add(helper);
