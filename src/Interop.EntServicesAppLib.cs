@@ -140,7 +140,7 @@ namespace EntServiceAppLib
         {
             // This GUID must match the source interface the COM component exposes, or the lookup
             // finds no connection point.
-            Guid g = new System.Guid(new byte[] { 0x7f, 0xae, 0xe, 0x9b, 0x30, 0x91, 0xb9, 0x42, 0xaa, 0x66, 0x78, 0xd4, 0x39, 0x96, 0x6f, 0x4f });
+            Guid g = typeof(_IBasicServiceControlEvents).GUID;
 
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 
@@ -543,7 +543,7 @@ namespace EntServiceAppLib
         /// </summary>
         private void Init()
         {
-            Guid g = new System.Guid(new byte[] { 234, 182, 228, 237, 220, 44, 183, 70, 173, 20, 89, 183, 163, 70, 139, 216 });
+            Guid g = typeof(_IRedlinesCollectionEvents).GUID;
 
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 
@@ -857,7 +857,7 @@ namespace EntServiceAppLib
         /// </summary>
         private void Init()
         {
-            Guid g = new System.Guid(new byte[] { 147, 252, 49, 31, 154, 224, 248, 73, 172, 121, 83, 192, 91, 97, 117, 219 });
+            Guid g = typeof(_IRealTimeSessionEvents).GUID;
 
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 
@@ -1073,7 +1073,7 @@ namespace EntServiceAppLib
         /// </summary>
         private void Init()
         {
-            Guid g = new System.Guid(new byte[] { 204, 3, 209, 115, 155, 8, 41, 78, 151, 53, 111, 167, 92, 145, 128, 73 });
+            Guid g = typeof(_IRedlineEvents).GUID;
 
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 
