@@ -194,14 +194,14 @@ namespace EntServiceAppLib
                     // The count is taken before RemoveAt, so a value of 1 means this removal
                     // empties the list.
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IBasicServiceControlEvents_SinkHelper helper = ((_IBasicServiceControlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         // Delegate Equals matches on the same target and method, so an equivalent
                         // new delegate instance still finds its sink. Sinks created for other
                         // events have a null field here and are skipped.
                         if (((helper.m_OnOnlineChangedDelegate != null) 
-                                    && (helper.m_OnOnlineChangedDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnOnlineChangedDelegate.Equals(eventSink)))
                         {
                             // The list entry is removed before Unadvise is called. If Unadvise
                             // throws, the sink is already gone from the list.
@@ -264,11 +264,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IBasicServiceControlEvents_SinkHelper helper = ((_IBasicServiceControlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnNewRTSessionDelegate != null) 
-                                    && (helper.m_OnNewRTSessionDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnNewRTSessionDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -327,11 +327,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IBasicServiceControlEvents_SinkHelper helper = ((_IBasicServiceControlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnConnectedToProjectDelegate != null) 
-                                    && (helper.m_OnConnectedToProjectDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnConnectedToProjectDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -389,11 +389,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IBasicServiceControlEvents_SinkHelper helper = ((_IBasicServiceControlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnDisconnectedFromProjectDelegate != null) 
-                                    && (helper.m_OnDisconnectedFromProjectDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnDisconnectedFromProjectDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -591,11 +591,11 @@ namespace EntServiceAppLib
                 {
                     // The count is taken before removal: 1 means the list becomes empty.
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IRedlinesCollectionEvents_SinkHelper helper = ((_IRedlinesCollectionEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnRedlineAddedDelegate != null) 
-                                    && (helper.m_OnRedlineAddedDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnRedlineAddedDelegate.Equals(eventSink)))
                         {
                             // The entry is removed from the list before Unadvise.
                             m_aEventSinkHelpers.RemoveAt(i);
@@ -656,11 +656,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IRedlinesCollectionEvents_SinkHelper helper = ((_IRedlinesCollectionEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnRedlineRemovedDelegate != null) 
-                                    && (helper.m_OnRedlineRemovedDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnRedlineRemovedDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -717,11 +717,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IRedlinesCollectionEvents_SinkHelper helper = ((_IRedlinesCollectionEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnRedlineChangedDelegate != null) 
-                                    && (helper.m_OnRedlineChangedDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnRedlineChangedDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -904,11 +904,11 @@ namespace EntServiceAppLib
                 {
                     // The count is taken before RemoveAt: 1 means this removal empties the list.
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IRealTimeSessionEvents_SinkHelper helper = ((_IRealTimeSessionEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnDataDelegate != null) 
-                                    && (helper.m_OnDataDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnDataDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -969,11 +969,11 @@ namespace EntServiceAppLib
                 if ((m_aEventSinkHelpers != null))
                 {
                     int ix = m_aEventSinkHelpers.Count;
-                    for (int i = 0; (i < ix); i = (i + 1))
+                    for (int i = 0; (i < ix); i++)
                     {
                         _IRealTimeSessionEvents_SinkHelper helper = ((_IRealTimeSessionEvents_SinkHelper)(m_aEventSinkHelpers[i]));
                         if (((helper.m_OnStatusDelegate != null) 
-                                    && (helper.m_OnStatusDelegate.Equals(eventSink) == true)))
+                                    && helper.m_OnStatusDelegate.Equals(eventSink)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(helper.m_dwCookie);
