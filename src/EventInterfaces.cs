@@ -13,10 +13,10 @@ namespace EntServiceAppLib
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IBasicServiceControlEvents
     {
-        void OnOnlineChanged(bool a);
-        void OnNewRTSession(object a);
-        void OnConnectedToProject(object a);
-        void OnDisconnectedFromProject(object a);
+        void OnOnlineChanged(bool online);
+        void OnNewRTSession(object session);
+        void OnConnectedToProject(object project);
+        void OnDisconnectedFromProject(object project);
     }
 
     [ComImport]
@@ -25,9 +25,9 @@ namespace EntServiceAppLib
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IRedlinesCollectionEvents
     {
-        void OnRedlineAdded(object a);
-        void OnRedlineRemoved(object a);
-        void OnRedlineChanged(object a);
+        void OnRedlineAdded(object redline);
+        void OnRedlineRemoved(object redline);
+        void OnRedlineChanged(object redline);
     }
 
     [ComImport]
@@ -36,8 +36,8 @@ namespace EntServiceAppLib
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     public interface _IRealTimeSessionEvents
     {
-        void OnData(object a);
-        void OnStatus(int a);
+        void OnData(object data);
+        void OnStatus(int status);
     }
 
     [ComImport]
@@ -50,15 +50,15 @@ namespace EntServiceAppLib
 
     // Delegates held by the sink helpers, one for each source interface method.
 
-    public delegate void _IBasicServiceControlEvents_OnOnlineChangedEventHandler(bool a);
-    public delegate void _IBasicServiceControlEvents_OnNewRTSessionEventHandler(object a);
-    public delegate void _IBasicServiceControlEvents_OnConnectedToProjectEventHandler(object a);
-    public delegate void _IBasicServiceControlEvents_OnDisconnectedFromProjectEventHandler(object a);
-    public delegate void _IRedlinesCollectionEvents_OnRedlineAddedEventHandler(object a);
-    public delegate void _IRedlinesCollectionEvents_OnRedlineRemovedEventHandler(object a);
-    public delegate void _IRedlinesCollectionEvents_OnRedlineChangedEventHandler(object a);
-    public delegate void _IRealTimeSessionEvents_OnDataEventHandler(object a);
-    public delegate void _IRealTimeSessionEvents_OnStatusEventHandler(int a);
+    public delegate void _IBasicServiceControlEvents_OnOnlineChangedEventHandler(bool online);
+    public delegate void _IBasicServiceControlEvents_OnNewRTSessionEventHandler(object session);
+    public delegate void _IBasicServiceControlEvents_OnConnectedToProjectEventHandler(object project);
+    public delegate void _IBasicServiceControlEvents_OnDisconnectedFromProjectEventHandler(object project);
+    public delegate void _IRedlinesCollectionEvents_OnRedlineAddedEventHandler(object redline);
+    public delegate void _IRedlinesCollectionEvents_OnRedlineRemovedEventHandler(object redline);
+    public delegate void _IRedlinesCollectionEvents_OnRedlineChangedEventHandler(object redline);
+    public delegate void _IRealTimeSessionEvents_OnDataEventHandler(object data);
+    public delegate void _IRealTimeSessionEvents_OnStatusEventHandler(int status);
 
     // Event interfaces. ComEventInterface names the source interface and the provider that the
     // .NET runtime creates when a caller adds a handler to a COM object's event interface.

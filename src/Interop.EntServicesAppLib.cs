@@ -31,40 +31,40 @@ namespace EntServiceAppLib
         /// </summary>
         public int m_dwCookie;
 
-        public void OnOnlineChanged(bool a)
+        public void OnOnlineChanged(bool online)
         {
             // Events for which this sink holds no delegate are dropped here. That covers the short
             // gap between Advise and the delegate being assigned.
             if ((m_OnOnlineChangedDelegate != null))
             {
-                m_OnOnlineChangedDelegate(a);
+                m_OnOnlineChangedDelegate(online);
             }
             return;
         }
 
-        public void OnNewRTSession(object a)
+        public void OnNewRTSession(object session)
         {
             if ((m_OnNewRTSessionDelegate != null))
             {
-                m_OnNewRTSessionDelegate(a);
+                m_OnNewRTSessionDelegate(session);
             }
             return;
         }
 
-        public void OnConnectedToProject(object a)
+        public void OnConnectedToProject(object project)
         {
             if ((m_OnConnectedToProjectDelegate != null))
             {
-                m_OnConnectedToProjectDelegate(a);
+                m_OnConnectedToProjectDelegate(project);
             }
             return;
         }
 
-        public void OnDisconnectedFromProject(object a)
+        public void OnDisconnectedFromProject(object project)
         {
             if ((m_OnDisconnectedFromProjectDelegate != null))
             {
-                m_OnDisconnectedFromProjectDelegate(a);
+                m_OnDisconnectedFromProjectDelegate(project);
             }
             return;
         }
@@ -457,31 +457,31 @@ namespace EntServiceAppLib
         /// Cookie from Advise, later handed back to Unadvise when this sink is removed.
         /// </summary>
         public int m_dwCookie;
-        public void OnRedlineAdded(object a)
+        public void OnRedlineAdded(object redline)
         {
             // A sink created for a different markup event has a null delegate here and ignores
             // this event.
             if ((m_OnRedlineAddedDelegate != null))
             {
-                m_OnRedlineAddedDelegate(a);
+                m_OnRedlineAddedDelegate(redline);
             }
             return;
         }
 
-        public void OnRedlineRemoved(object a)
+        public void OnRedlineRemoved(object redline)
         {
             if ((m_OnRedlineRemovedDelegate != null))
             {
-                m_OnRedlineRemovedDelegate(a);
+                m_OnRedlineRemovedDelegate(redline);
             }
             return;
         }
 
-        public void OnRedlineChanged(object a)
+        public void OnRedlineChanged(object redline)
         {
             if ((m_OnRedlineChangedDelegate != null))
             {
-                m_OnRedlineChangedDelegate(a);
+                m_OnRedlineChangedDelegate(redline);
             }
             return;
         }
@@ -779,11 +779,11 @@ namespace EntServiceAppLib
 
         public int m_dwCookie;
 
-        public void OnData(object a)
+        public void OnData(object data)
         {
             if ((m_OnDataDelegate != null))
             {
-                m_OnDataDelegate(a);
+                m_OnDataDelegate(data);
             }
             return;
         }
@@ -791,11 +791,11 @@ namespace EntServiceAppLib
         /// <summary>
         /// The status arrives as a plain int and is passed through unchanged.
         /// </summary>
-        public void OnStatus(int a)
+        public void OnStatus(int status)
         {
             if ((m_OnStatusDelegate != null))
             {
-                m_OnStatusDelegate(a);
+                m_OnStatusDelegate(status);
             }
             return;
         }
