@@ -445,7 +445,7 @@ namespace EntServiceAppLib
     public sealed class _IRedlinesCollectionEvents_SinkHelper : _IRedlinesCollectionEvents
     {
 
-        #region IRedlinesCollectionEvents Members
+        #region _IRedlinesCollectionEvents Members
         public _IRedlinesCollectionEvents_OnRedlineAddedEventHandler m_OnRedlineAddedDelegate;
 
         public _IRedlinesCollectionEvents_OnRedlineRemovedEventHandler m_OnRedlineRemovedDelegate;
